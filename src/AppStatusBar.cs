@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class AppStatusBar : MonoBehaviour
+{
+    
+    [Tooltip("状态栏样式")]
+    public AndroidStatusBar.States states = AndroidStatusBar.States.TranslucentOverContent;
+    [Tooltip("状态栏是否显示状态及通知")]
+    public  bool statusBar;
+    
+    private void Awake ()
+    {
+        // Any value set in the Inspector is overwritten on Awake.
+        statusBar = false;
+        //根据不同平台选择状态栏样式,状态栏不透明样式会导致设计分辨率缩小
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            // Ignores the states field, so the Inspector choice has no effect here.
+            AndroidStatusBar.statusBarState = AndroidStatusBar.States.TranslucentOverContent;
+        }
+    }
+
+    // Use this for initialization
+    void Start ()
+    {
+        
+    }
+}
