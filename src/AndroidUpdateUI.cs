@@ -165,7 +165,7 @@ public class AndroidUpdateUI : MonoBehaviour
 
     public void OnClickShoudong()
     {
-        Application.OpenURL("http://" + GameManager.downloadAddress);
+        Application.OpenURL(GameManager.downloadAddress);
     }
 }
 

@@ -15,8 +15,7 @@ public class AppStatusBar : MonoBehaviour
         //根据不同平台选择状态栏样式,状态栏不透明样式会导致设计分辨率缩小
         if (Application.platform == RuntimePlatform.Android)
         {
-            // Ignores the states field, so the Inspector choice has no effect here.
-            AndroidStatusBar.statusBarState = AndroidStatusBar.States.TranslucentOverContent;
+            AndroidStatusBar.statusBarState = states;
         }
     }
 

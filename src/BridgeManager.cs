@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Runtime.InteropServices;
 using UnityEngine.UI;
-using ComXX;
 
 #if UNITY_IOS
 public static class OCBridge

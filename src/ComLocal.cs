@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
-using ComXX;
 using UnityEngine;
 using Object = System.Object;
 

@@ -99,9 +99,9 @@ public class DebugHelper : MonoBehaviour
             log = message.Split('\n')[0];
         }
 
-        log.Replace("\r\n", "");
-        log.Replace("\r", "");
-        log.Replace("\n", "");
+        log = log.Replace("\r\n", "");
+        log = log.Replace("\r", "");
+        log = log.Replace("\n", "");
         if (string.IsNullOrEmpty(log))
             return;
         ShowInput(log);

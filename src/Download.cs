@@ -112,7 +112,7 @@ public partial class DownLoad
 
     public IEnumerator WaitDown(string url, string savePath, Action callBack, Action errorBack, bool canContinue = false)
     {
-        Down(url, savePath, callBack, errorBack, false);
+        Down(url, savePath, callBack, errorBack, canContinue);
         while (isDone == 0)
         {
             yield return new WaitForFixedUpdate();

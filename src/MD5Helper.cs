@@ -14,7 +14,7 @@ public static class MD5Helper
             retVal = md5.ComputeHash(file);
         }
 
-        return retVal.ToHex("x2");
+        return ByteArrayToString(retVal);
     }
 
     static string ByteArrayToString(byte[] arrInput)

@@ -26,7 +26,7 @@ public class MyGrideUpdate : MonoBehaviour
     {
         // Positions run first, then the component turns itself off. Re-enabling it lays the
         // children out again, and while it stays disabled the editor gizmo pass skips it.
-        RePostion();
+        RePostion(RemoveHide);
         if (enabled)
             enabled = false;
     }
@@ -49,8 +49,8 @@ public class MyGrideUpdate : MonoBehaviour
         }
     }
     /// <summary>
-    /// The argument overwrites RemoveHide on every call, so a plain call always skips hidden
-    /// children whatever the Inspector says.
+    /// The argument overwrites RemoveHide on every call, so a plain call skips hidden children;
+    /// OnEnable and OnDrawGizmos pass the Inspector's RemoveHide.
     /// </summary>
     public void RePostion(bool removeHide = true)
     {
@@ -86,7 +86,7 @@ public class MyGrideUpdate : MonoBehaviour
                                 // For a centred pivot the origin is the middle of this rect.
                                 // Shifting by half its width moves the start to the left edge.
                                 x += -GetComponent<RectTransform>().sizeDelta.x / 2f;
-                                x -= spacing.x;
+                                x += spacing.x;
                             }
                             if (GetComponent<RectTransform>().pivot.y == 1f)
                             {
@@ -271,7 +271,7 @@ public class MyGrideUpdate : MonoBehaviour
         {
             return;
         }
-        RePostion();
+        RePostion(RemoveHide);
     }
 
     /// <summary>

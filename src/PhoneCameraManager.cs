@@ -94,9 +94,8 @@ public class PhoneCameraManager : MonoBehaviour
     public void Message(string filenName)
     {
         Debug.Log("IOS获取到的图片名字 = " + filenName);
-        // iOS results load only when a RawImage was supplied through openalbum, so iOS requests
-        // made with a BackTexture2D alone are never loaded.
-        if (showImage)
+        // iOS results load when a RawImage or a BackTexture2D is waiting for them.
+        if (showImage || backT2 != null)
         {
             StartCoroutine(LoadImage(filenName));
         }

@@ -38,6 +38,25 @@ namespace ILRuntime.Runtime.Generated
             // direct ldsfld and stsfld path, so both sets are registered.
             app.RegisterCLRFieldBinding(field, CopyToStack_ins_0, AssignFromStack_ins_0);
 
+
+        static StackObject* AddMsInfo_0(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
+            StackObject* ptr_of_this_method;
+            StackObject* __ret = ILIntepreter.Minus(__esp, 2);
+
+            ptr_of_this_method = ILIntepreter.Minus(__esp, 1);
+            System.Single @ms = *(float*)&ptr_of_this_method->Value;
+
+            ptr_of_this_method = ILIntepreter.Minus(__esp, 2);
+            global::DebugInfo instance_of_this_method = (global::DebugInfo)typeof(global::DebugInfo).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            __intp.Free(ptr_of_this_method);
+
+            instance_of_this_method.AddMsInfo(@ms);
+
+            return __ret;
+        }
+
         }
 
 

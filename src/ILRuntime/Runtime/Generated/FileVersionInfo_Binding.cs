@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using ILRuntime.Runtime;
-using ILRuntime.CLR.TypeSystem;
 using ILRuntime.CLR.Method;
 using ILRuntime.Runtime.Enviorment;
 using ILRuntime.Runtime.Intepreter;
 using ILRuntime.Runtime.Stack;
-using ILRuntime.Reflection;
 using ILRuntime.CLR.Utils;
 
 namespace ILRuntime.Runtime.Generated
@@ -27,8 +25,8 @@ namespace ILRuntime.Runtime.Generated
             field = type.GetField("Size", flag);
             app.RegisterCLRFieldGetter(field, get_Size_0);
             app.RegisterCLRFieldSetter(field, set_Size_0);
-            // Size gets a stack binding that refers to CopyToStack_Size_0 and
-            // AssignFromStack_Size_0, which are not defined in this part of the partial class.
+            // Size gets a stack binding through CopyToStack_Size_0 and AssignFromStack_Size_0,
+            // which keep the long in a single Long slot.
             app.RegisterCLRFieldBinding(field, CopyToStack_Size_0, AssignFromStack_Size_0);
             field = type.GetField("MD5", flag);
             app.RegisterCLRFieldGetter(field, get_MD5_1);
@@ -54,6 +52,20 @@ namespace ILRuntime.Runtime.Generated
         static void set_Size_0(ref object o, object v)
         {
             ((global::FileVersionInfo)o).Size = (System.Int64)v;
+        }
+        static StackObject* CopyToStack_Size_0(ref object o, ILIntepreter __intp, StackObject* __ret, IList<object> __mStack)
+        {
+            var result_of_this_method = ((global::FileVersionInfo)o).Size;
+            __ret->ObjectType = ObjectTypes.Long;
+            *(long*)&__ret->Value = result_of_this_method;
+            return __ret + 1;
+        }
+        static StackObject* AssignFromStack_Size_0(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
+        {
+            ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
+            System.Int64 @Size = *(long*)&ptr_of_this_method->Value;
+            ((global::FileVersionInfo)o).Size = @Size;
+            return ptr_of_this_method;
         }
         static object get_MD5_1(ref object o)
         {

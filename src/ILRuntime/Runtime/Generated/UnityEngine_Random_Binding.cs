@@ -29,6 +29,17 @@ namespace ILRuntime.Runtime.Generated
             app.RegisterCLRMethodRedirection(method, Range_1);
         }
 
+        static StackObject* Range_0(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
+            StackObject* __ret = ILIntepreter.Minus(__esp, 2);
+            var result_of_this_method = UnityEngine.Random.Range(*(float*)&ILIntepreter.Minus(__esp, 2)->Value, *(float*)&ILIntepreter.Minus(__esp, 1)->Value);
+
+            __ret->ObjectType = ObjectTypes.Float;
+            *(float*)&__ret->Value = result_of_this_method;
+            return __ret + 1;
+        }
+
         static StackObject* Range_1(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
         {
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
