@@ -4,9 +4,11 @@ using UnityEngine;
 
 public static class AndroidStatusBar
 {
+    // TranslucentOverContent is the launcher's choice; Visible stands for any other Inspector choice.
     public enum States
     {
         TranslucentOverContent,
+        Visible,
     }
 
     static States state;

@@ -239,7 +239,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         internal bool awoken, started;
-        bool isEnabled = true;
+        bool isEnabled = true, live;
 
         public bool enabled
         {
@@ -250,7 +250,10 @@ namespace UnityEngine
                     return;
                 isEnabled = value;
                 if (awoken && !destroyed && gameObject.activeInHierarchy)
+                {
+                    live = value;
                     Send(value ? "OnEnable" : "OnDisable");
+                }
             }
         }
 
@@ -288,12 +291,18 @@ namespace UnityEngine
                 awoken = true;
                 Send("Awake");
             }
-            if (isEnabled && gameObject.activeInHierarchy)
+            if (isEnabled && !live && gameObject.activeInHierarchy)
+            {
+                live = true;
                 Send("OnEnable");
+            }
         }
 
         internal void Deactivate()
         {
+            if (!live)
+                return;
+            live = false;
             Send("OnDisable");
             StopAllCoroutines();
         }
@@ -409,8 +418,10 @@ namespace UnityEngine
                 wait = owner.StartCoroutine(nested);
         }
 
-        bool Ready()
+        bool Ready(bool endOfFrame)
         {
+            if (endOfFrame || wait is WaitForEndOfFrame)
+                return endOfFrame && wait is WaitForEndOfFrame;
             switch (wait)
             {
                 case WaitForSeconds _: return Time.time >= waitUntil;
@@ -421,13 +432,14 @@ namespace UnityEngine
             }
         }
 
-        internal static void Tick()
+        /// <summary>Resumes the coroutines whose wait is over; at the end of a frame, those waiting for it.</summary>
+        internal static void Tick(bool endOfFrame = false)
         {
             foreach (var co in running.ToArray())
             {
                 if (!co.done && (!co.owner || !co.owner.gameObject.activeInHierarchy))
                     co.done = true;
-                if (!co.done && co.Ready())
+                if (!co.done && co.Ready(endOfFrame))
                     co.Step();
             }
             running.RemoveAll(c => c.done);
@@ -444,7 +456,7 @@ namespace UnityEngine
         internal static int mainThread = -1;
         static readonly Stopwatch clock = Stopwatch.StartNew();
 
-        /// <summary>Runs one frame: Start, Update, coroutines, then OnGUI.</summary>
+        /// <summary>Runs one frame: Start, Update, coroutines, OnGUI, then the end of the frame.</summary>
         public static void Frame()
         {
             mainThread = Thread.CurrentThread.ManagedThreadId;
@@ -471,6 +483,7 @@ namespace UnityEngine
             foreach (var mb in behaviours)
                 if (mb.started && mb.isActiveAndEnabled)
                     mb.Send("OnGUI");
+            Coroutine.Tick(true);
         }
 
         /// <summary>Runs frames until Application.Quit, until() holds or the time runs out; true unless the time ran out.</summary>
