@@ -181,7 +181,7 @@ public class ToggleTests
         Object.Destroy(a.gameObject);
         b.interactable = true;
         b.OnClick();
-        Assert.True(b.isOn);
+        Assert.Equal((true, true), (a.isOn, b.isOn));
     }
 
     [Fact]
