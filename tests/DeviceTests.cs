@@ -148,14 +148,14 @@ public class DownLoadTests
         var down = new DownLoad();
         bool ok = false;
         down.Down("http://downloads.example/scripts/a.txt", save, () => ok = true, null);
-        Assert.True(SpinWait(() => down.isDone != 0));
-        Assert.Equal((1, true, 1f), (down.isDone, ok, down.progress));
+        Assert.True(SpinWait(() => ok));
+        Assert.Equal((1, 1f), (down.isDone, down.progress));
         Assert.Equal("脚本内容", down.GetText());
 
         bool failed = false;
         down.Down("http://downloads.example/scripts/none.txt", save, null, () => failed = true);
-        Assert.True(SpinWait(() => down.isDone != 0));
-        Assert.Equal((-1, true), (down.isDone, failed));
+        Assert.True(SpinWait(() => failed));
+        Assert.Equal(-1, down.isDone);
     }
 
     [Fact]

@@ -18,6 +18,7 @@ using Xunit;
 /// </summary>
 static class Host
 {
+    static readonly string temp = Path.Combine(Path.GetTempPath(), "launcher-tests-" + Environment.ProcessId);
     public static readonly string Www = NewDir();
     public static readonly List<(string text, LogType type)> Logs = new List<(string, LogType)>();
     static readonly int port;
@@ -31,7 +32,11 @@ static class Host
         listener.Stop();
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
         StartServer();
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => StopServer();
+        AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+        {
+            StopServer();
+            Directory.Delete(temp, true);
+        };
         Application.logMessageReceived += (text, stack, type) => { lock (Logs) Logs.Add((text, type)); };
     }
 
@@ -59,7 +64,7 @@ static class Host
 
     public static string NewDir()
     {
-        var dir = Path.Combine(Path.GetTempPath(), "launcher-tests", Guid.NewGuid().ToString("N"));
+        var dir = Path.Combine(temp, Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         return dir;
     }

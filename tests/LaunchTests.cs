@@ -50,6 +50,44 @@ public class LaunchTests
     }
 
     [Fact]
+    public void EntriesOutsideSavePathAreSkippedAndFailedOnesRetriedThenReverified()
+    {
+        var files = Host.DemoFiles();
+        files["../outside.txt"] = Encoding.UTF8.GetBytes("outside");
+        files["missing.txt"] = Encoding.UTF8.GetBytes("never served");
+        Host.Publish(files);
+        File.Delete(Path.Combine(Host.Www, "AssetBundles", "Android", "missing.txt"));
+        Host.Launch();
+        Assert.True(Host.Run(() => Host.Logged("需要继续下载的文件数量不为0")));
+        Assert.True(Host.Logged("跳过不在保存目录内的文件 ../outside.txt", LogType.Error));
+        Assert.True(Host.Logged("下载已出错两次，放弃下载", LogType.Error));
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "AssetBundles", "outside.txt")));
+        Assert.Equal(files["config.txt"], File.ReadAllBytes(Host.Saved("config.txt")));
+    }
+
+    [Fact]
+    public void MessagesHideAfterTheirSecondsAndPopUpButtonsHideBeforeActing()
+    {
+        Host.Launch(g => g.useLocalScript = g.useLocalPrefable = true, platform: RuntimePlatform.WindowsEditor);
+        var message = LocalTool.FindFormatLocal(GameManager.ins.transform, "DontDestroyOnLoad/LocalMessage").gameObject;
+        PlayerLoop.Frame();
+        var shown = System.Diagnostics.Stopwatch.StartNew();
+        LocalController.ShowMessage("稍等", 0.3f);
+        Assert.True(message.activeSelf);
+        Assert.True(Host.Run(() => !message.activeSelf, 2));
+        Assert.InRange(shown.Elapsed.TotalSeconds, 0.25, 1);
+        LocalController.ShowMessage("稍等", 5);
+        LocalController.ShowMessage("", 5);
+        Assert.False(message.activeSelf);
+
+        bool popUpShownWhenSure = true;
+        LocalController.ShowPopUp("确定?", () => popUpShownWhenSure = Host.PopUp.gameObject.activeSelf, () => { });
+        Assert.True(Host.PopUp.cancel.gameObject.activeSelf);
+        Host.PopUp.sure.onClick.Invoke();
+        Assert.False(popUpShownWhenSure);
+    }
+
+    [Fact]
     public void MaintenanceShowsTheNoticeAndItsButtonQuits()
     {
         Host.Publish(Host.DemoFiles(), canPlay: 0);
