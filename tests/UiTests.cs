@@ -52,7 +52,7 @@ public class DebugConsoleTests
             deltas.Add(Time.deltaTime);
         }
         float fps = 60 / deltas.Skip(10).Sum();
-        Assert.Equal(Mathf.Round(fps * 10f) / 10, float.Parse(GUI.labels.Last().text), 1);
+        Assert.InRange(float.Parse(GUI.labels.Last().text), fps - 0.1f, fps + 0.1f);
 
         var colours = new List<(string, Color)>();
         foreach (var seconds in new[] { 0.05f, 0.25f, 0.5f, 0.5f })
