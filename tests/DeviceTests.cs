@@ -94,8 +94,7 @@ public class ToolTests
         Host.Launch(g => g.useLocalScript = g.useLocalPrefable = true, platform: RuntimePlatform.WindowsEditor);
         BridgeManager.CopyToClipboard("邀请码 42");
         Assert.Equal("邀请码 42", GUIUtility.systemCopyBuffer);
-        var message = LocalTool.FindFormatLocal(GameManager.ins.transform, "DontDestroyOnLoad/LocalMessage").GetComponent<LocalMessageView>();
-        Assert.Equal("已导出到剪贴板", message.text.text);
+        Assert.Equal("已导出到剪贴板", Host.Message.text.text);
         Application.platform = RuntimePlatform.Android;
         BridgeManager.CopyToClipboard("abc");
         Assert.Equal("currentActivity.CopyClip(abc)", AndroidJavaObject.calls.Last());
@@ -179,20 +178,23 @@ public class DownLoadTests
         var save = Path.Combine(Host.NewDir(), "data.bin");
         var marked = Enumerable.Repeat((byte)0xEE, 1000).ToArray();
 
+        bool waited = false;
+        IEnumerator Wait(bool canContinue)
+        {
+            waited = false;
+            yield return new DownLoad().WaitDown(url, save, null, null, canContinue);
+            waited = true;
+        }
+
         File.WriteAllBytes(save, marked);
-        var done = runner.StartCoroutine(new DownLoad().WaitDown(url, save, null, null, true));
-        Assert.True(Host.Run(() => Done(done)));
+        runner.StartCoroutine(Wait(true));
+        Assert.True(Host.Run(() => waited));
         Assert.Equal(marked.Concat(content.Skip(1000)), File.ReadAllBytes(save));
 
         File.WriteAllBytes(save, marked);
-        done = runner.StartCoroutine(new DownLoad().WaitDown(url, save, null, null));
-        Assert.True(Host.Run(() => Done(done)));
+        runner.StartCoroutine(Wait(false));
+        Assert.True(Host.Run(() => waited));
         Assert.Equal(content, File.ReadAllBytes(save));
-    }
-
-    static bool Done(Coroutine co)
-    {
-        return (bool)typeof(Coroutine).GetField("done", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(co);
     }
 
     static bool SpinWait(Func<bool> until)

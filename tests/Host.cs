@@ -143,6 +143,11 @@ static class Host
         get { return LocalTool.FindFormatLocal(GameManager.ins.transform, "DontDestroyOnLoad/LocalPopUp").GetComponent<LocalPopUpView>(); }
     }
 
+    public static LocalMessageView Message
+    {
+        get { return LocalTool.FindFormatLocal(GameManager.ins.transform, "DontDestroyOnLoad/LocalMessage").GetComponent<LocalMessageView>(); }
+    }
+
     public static string Saved(string file)
     {
         return Path.Combine(Application.persistentDataPath, "AssetBundles", "Android", file);

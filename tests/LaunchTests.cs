@@ -69,7 +69,7 @@ public class LaunchTests
     public void MessagesHideAfterTheirSecondsAndPopUpButtonsHideBeforeActing()
     {
         Host.Launch(g => g.useLocalScript = g.useLocalPrefable = true, platform: RuntimePlatform.WindowsEditor);
-        var message = LocalTool.FindFormatLocal(GameManager.ins.transform, "DontDestroyOnLoad/LocalMessage").gameObject;
+        var message = Host.Message.gameObject;
         PlayerLoop.Frame();
         var shown = System.Diagnostics.Stopwatch.StartNew();
         LocalController.ShowMessage("稍等", 0.3f);
@@ -226,7 +226,7 @@ public class AppUpdateTests
     {
         PublishApk(false);
         Host.Launch();
-        var message = LocalTool.FindFormatLocal(GameManager.ins.transform, "DontDestroyOnLoad/LocalMessage").GetComponent<LocalMessageView>();
+        var message = Host.Message;
         Assert.True(Host.Run(() => message.gameObject.activeSelf && message.text.text == "下载失败，下载资源不存在"));
 
         Host.Launch(platform: RuntimePlatform.IPhonePlayer);

@@ -123,7 +123,7 @@ namespace UnityEngine
                     continue;
                 if (nowActive)
                     mb.Activate();
-                else if (mb.awoken && mb.enabled)
+                else
                     mb.Deactivate();
             }
             foreach (var child in transform.children.ToArray())
@@ -298,6 +298,7 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Sends OnDisable once for the OnEnable sent, and stops the coroutines.</summary>
         internal void Deactivate()
         {
             if (!live)
@@ -311,8 +312,7 @@ namespace UnityEngine
         {
             if (destroyed)
                 return;
-            if (awoken && isActiveAndEnabled)
-                Deactivate();
+            Deactivate();
             if (awoken)
                 Send("OnDestroy");
             StopAllCoroutines();
