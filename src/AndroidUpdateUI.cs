@@ -200,21 +200,28 @@ public partial class Downloader
             {
                 fs.Seek(nowLength, SeekOrigin.Begin);  //从已存在的文件的字节开始写入
 
-                HttpWebRequest Myrq = HttpWebRequest.Create(url) as HttpWebRequest;
-                Myrq.AddRange((int)nowLength);  //设置远程文件下载时的断点
-                System.IO.Stream st = Myrq.GetResponse().GetResponseStream();  //获取可读的流        
-                byte[] by = new byte[1024 * 16];
-                int osize = st.Read(by, 0, by.Length);  //返回读到缓冲区的字节数
-                while (osize > 0)
+                try
                 {
-                    if (isStop) break;
-                    fs.Write(by, 0, osize);   //将读到的字节写入创建的指定文件
-                    nowLength += osize;
-                    progress = (float)nowLength / (float)total;
-                    osize = st.Read(by, 0, by.Length);
+                    HttpWebRequest Myrq = HttpWebRequest.Create(url) as HttpWebRequest;
+                    Myrq.AddRange((int)nowLength);  //设置远程文件下载时的断点
+                    System.IO.Stream st = Myrq.GetResponse().GetResponseStream();  //获取可读的流        
+                    byte[] by = new byte[1024 * 16];
+                    int osize = st.Read(by, 0, by.Length);  //返回读到缓冲区的字节数
+                    while (osize > 0)
+                    {
+                        if (isStop) break;
+                        fs.Write(by, 0, osize);   //将读到的字节写入创建的指定文件
+                        nowLength += osize;
+                        progress = (float)nowLength / (float)total;
+                        osize = st.Read(by, 0, by.Length);
+                    }
+                    st.Close();
+                    st.Dispose();
                 }
-                st.Close();
-                st.Dispose();
+                catch (Exception e)  // 请求或读取出错：下面关闭文件，进度不足则回调出错
+                {
+                    Debug.LogError("下载出错  " + e);
+                }
             }
             else
             {

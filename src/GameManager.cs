@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class GameManager : MonoBehaviour
 {
-    public static string downloadAddress = "http://downloads.example";
+    public static string downloadAddress = "https://downloads.example";
     public static string ShareAddress = "http://downloads.example/appdown/index.aspx";
     public const string localVersion = "2020.12.19";
     public const string MinVersion = "2020.12.19";
@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour
     void Res(string str)
     {
         Debug.Log("收到：" + str);
-        Debug.LogError(((JsonData)JsonMapper.ToJson(str)).ToJson());
+        Debug.LogError(JsonMapper.ToObject(str).ToJson());
     }
 
     public static Vector2 screenSize = Vector2.one;

@@ -11,6 +11,7 @@ public static class LocalTool
         foreach (var item in strs)
         {
             now = now.Find(item);
+            if (now == null) break;
         }
         return now;
     }

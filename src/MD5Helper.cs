@@ -8,9 +8,9 @@ public static class MD5Helper
     {
         byte[] retVal;
         // FileMode.Open throws when the file is missing, and nothing is hashed then.
-        using (FileStream file = new FileStream(filePath, FileMode.Open))
+        using (FileStream file = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+        using (MD5 md5 = new MD5CryptoServiceProvider())
         {
-            MD5 md5 = new MD5CryptoServiceProvider();
             retVal = md5.ComputeHash(file);
         }
 

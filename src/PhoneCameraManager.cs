@@ -138,7 +138,7 @@ public class PhoneCameraManager : MonoBehaviour
                 // error they are kept until the next success.
                 showImage = null;
             }
-            Debug.Log("转换jpg后大小：" + www.texture.EncodeToJPG().Length);
+            Debug.Log("转换jpg后大小：" + texture2D.EncodeToJPG().Length);
             if (c0 != null)
             {
                 c0();

@@ -16,7 +16,7 @@ public class SaveTexTure : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        dir = Application.dataPath.Replace("Assets", "保存图片");
+        dir = Application.dataPath.Remove(Application.dataPath.LastIndexOf("Assets")) + "保存图片";
         rawImage = this.GetComponent<RawImage>();
         if (!Directory.Exists(dir))
         {
@@ -35,7 +35,7 @@ public class SaveTexTure : MonoBehaviour
             Sprite sp = item;
             // Copies only the sprite's region out of its atlas. The source texture must be
             // readable for GetPixels.
-            Texture2D tex = new Texture2D((int)sp.rect.width, (int)sp.rect.height);
+            Texture2D tex = new Texture2D((int)sp.textureRect.width, (int)sp.textureRect.height);
             Color[] colors = sp.texture.GetPixels((int)sp.textureRect.x, (int)sp.textureRect.y, (int)sp.textureRect.width, (int)sp.textureRect.height);
             tex.SetPixels(colors);
             tex.Apply();

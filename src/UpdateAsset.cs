@@ -56,8 +56,8 @@ public class UpdateAsset : MonoBehaviour
     /// </summary>
     private void InitUpdatePath()
     {
-        SVpath1 = "http://www.update-server.example";
-        SVpath2 = "http://www.update-server.example";
+        SVpath1 = "https://www.update-server.example";
+        SVpath2 = "https://www.update-server.example";
     }
     public IEnumerator Init()
     {
@@ -544,7 +544,7 @@ public class UpdateAsset : MonoBehaviour
             if (Directory.Exists(pathFull))
             {
                 Debug.LogError("删除之前版本冲突的文件夹 " + pathFull);
-                Directory.Delete(pathFull);
+                Directory.Delete(pathFull, true);
             }
 
             File.WriteAllBytes(savePath + "/" + item, uw.downloadHandler.data);
@@ -647,7 +647,7 @@ public class UpdateAsset : MonoBehaviour
         while (!uw.isDone)
         {
             yield return new WaitForFixedUpdate();
-            long per = (long)(uw.downloadProgress * versionConfig.FileInfoDict[onceName].Size);
+            long per = (long)(uw.downloadProgress * (double)versionConfig.FileInfoDict[onceName].Size);
 
             haveDownLength += per - recordLength;
 
@@ -696,7 +696,7 @@ public class UpdateAsset : MonoBehaviour
         if (Directory.Exists(pathFull))
         {
             Debug.LogError("删除之前版本冲突的文件夹 " + pathFull);
-            Directory.Delete(pathFull);
+            Directory.Delete(pathFull, true);
         }
 
         File.WriteAllBytes(savePath + "/" + onceName, uw.downloadHandler.data);
@@ -778,7 +778,7 @@ public class UpdateAsset : MonoBehaviour
         {
             nowCount++;
 
-            string configFileUrl = streamPath + "/" + item.Value.File;
+            string configFileUrl = streamPath + (streamPath.EndsWith("/") ? "" : "/") + item.Value.File;
             WWW fwww = new WWW(configFileUrl);
             yield return fwww;
 

@@ -4,6 +4,9 @@
 Serves one folder over HTTP on 127.0.0.1, whatever host the URL names: the launcher's requests
 for update-server.example and downloads.example reach it through http_proxy, so the request line
 holds the absolute URL. Answers GET and HEAD with Content-Length, and a Range request with 206.
+An https request comes through https_proxy as CONNECT: the tunnel is answered with TLS under
+update_server.pem (a self-signed certificate for those two hosts, which the client trusts through
+SSL_CERT_FILE) and the requests inside it are served the same way.
 
     python3 stubs/update_server.py FOLDER [PORT]
 
@@ -11,6 +14,7 @@ PORT 0 or none takes a free port. The first line printed is the port.
 """
 import os
 import re
+import ssl
 import sys
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote, urlsplit
@@ -18,6 +22,13 @@ from urllib.parse import unquote, urlsplit
 
 class Handler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
+
+    def do_CONNECT(self):
+        self.send_response(200)
+        self.end_headers()
+        self.connection = self.server.tls.wrap_socket(self.connection, server_side=True)
+        self.rfile = self.connection.makefile("rb")
+        self.wfile = self.connection.makefile("wb")
 
     def do_HEAD(self):
         self.serve(False)
@@ -61,6 +72,8 @@ class Handler(BaseHTTPRequestHandler):
 def main():
     server = ThreadingHTTPServer(("127.0.0.1", int(sys.argv[2]) if len(sys.argv) > 2 else 0), Handler)
     server.root = sys.argv[1]
+    server.tls = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+    server.tls.load_cert_chain(os.path.join(os.path.dirname(os.path.abspath(__file__)), "update_server.pem"))
     print(server.server_address[1], flush=True)
     server.serve_forever()
 

@@ -2,7 +2,10 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -195,6 +198,44 @@ public class DownLoadTests
         runner.StartCoroutine(Wait(false));
         Assert.True(Host.Run(() => waited));
         Assert.Equal(content, File.ReadAllBytes(save));
+    }
+
+    [Fact]
+    public void ADroppedDownloadClosesTheFileAndCallsTheErrorBack()
+    {
+        // A proxy that answers HEAD with a length and drops every GET, as a failing network would.
+        var proxy = new TcpListener(IPAddress.Loopback, 0);
+        proxy.Start();
+        Task.Run(async () =>
+        {
+            while (true)
+                using (var client = await proxy.AcceptTcpClientAsync())
+                {
+                    var buffer = new byte[4096];
+                    int n = await client.GetStream().ReadAsync(buffer, 0, buffer.Length);
+                    if (Encoding.ASCII.GetString(buffer, 0, n).StartsWith("HEAD"))
+                        await client.GetStream().WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 10\r\nConnection: close\r\n\r\n"));
+                }
+        });
+        var before = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)proxy.LocalEndpoint).Port);
+        try
+        {
+            var save = Path.Combine(Host.NewDir(), "data.bin");
+            bool failed = false, apkFailed = false;
+            var down = new DownLoad();
+            down.Down("http://downloads.example/scripts/data.bin", save, null, () => failed = true);
+            new Downloader().DownLoad("http://downloads.example/game/a.apk", save + ".apk", () => { }, () => apkFailed = true);
+            Assert.True(SpinWait(() => failed && apkFailed));
+            Assert.Equal(-1, down.isDone);
+            foreach (var file in new[] { save, save + ".apk" })
+                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+        }
+        finally
+        {
+            WebRequest.DefaultWebProxy = before;
+            proxy.Stop();
+        }
     }
 
     static bool SpinWait(Func<bool> until)

@@ -14,7 +14,8 @@ using Xunit;
 
 /// <summary>
 /// Starts the launcher as the example host does, against the update-server stand-in on loopback
-/// (http_proxy points the launcher's addresses at it), and keeps what was logged.
+/// (http_proxy and https_proxy point the launcher's addresses at it; the csproj has SSL_CERT_FILE
+/// trust its certificate), and keeps what was logged.
 /// </summary>
 static class Host
 {
@@ -31,6 +32,7 @@ static class Host
         port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+        Environment.SetEnvironmentVariable("https_proxy", "http://127.0.0.1:" + port);
         StartServer();
         AppDomain.CurrentDomain.ProcessExit += (s, e) =>
         {

@@ -18,9 +18,10 @@ public class LaunchTests
     {
         var files = Host.DemoFiles();
         Host.Publish(files);
-        var gm = Host.Launch();
+        var gm = Host.Launch(g => Directory.CreateDirectory(Host.Saved("config.txt/old")));
         Assert.True(Host.Run(HotfixStarted));
 
+        Assert.StartsWith("https://", gm.updateAsset.SVPath);
         foreach (var name in new[] { "config.txt", "ui/login.txt", "HotFix.dll" })
             Assert.Equal(Host.Md5(files[name]), MD5Helper.FileMD5(Host.Saved(name)));
         Assert.False(File.Exists(Host.Saved("game_fish.txt")));
@@ -122,7 +123,7 @@ public class LaunchTests
     public void MobileDataAsksBeforeFetchingMoreThan50MB()
     {
         var files = Host.DemoFiles();
-        files["big.bin"] = new byte[51 * 1024 * 1024];
+        files["big.bin"] = new byte[51 * 1024 * 1024 + 1];
         Host.Publish(files);
         Host.Launch(reach: NetworkReachability.ReachableViaCarrierDataNetwork);
         Assert.True(Host.Run(() => Host.PopUp.gameObject.activeSelf));
@@ -134,7 +135,7 @@ public class LaunchTests
         Assert.True(Host.Run(() => Host.PopUp.gameObject.activeSelf));
         Host.PopUp.sure.onClick.Invoke();
         Assert.True(Host.Run(HotfixStarted));
-        Assert.Equal(51 * 1024 * 1024, new FileInfo(Host.Saved("big.bin")).Length);
+        Assert.Equal(51 * 1024 * 1024 + 1, new FileInfo(Host.Saved("big.bin")).Length);
     }
 
     [Fact]
@@ -197,6 +198,7 @@ public class AppUpdateTests
         PublishApk();
         var gm = Host.Launch();
         Assert.True(Host.Run(InstallAsked));
+        Assert.True(Host.Logged("下载地址：https://downloads.example/game/"));
         Assert.Equal(apk, File.ReadAllBytes(Apk));
         Assert.Contains("currentActivity.InstallApk(" + Apk + ", com.example.ztx)", AndroidJavaObject.calls);
         var ui = gm.androidUpdate.transform;

@@ -203,8 +203,6 @@ namespace UnityEngine
                 if (bang < 0)
                     throw new FileNotFoundException("No archive entry in " + url);
                 string entryName = rest.Substring(bang + 2);
-                while (entryName.Contains("//"))
-                    entryName = entryName.Replace("//", "/");
                 using (var zip = ZipFile.OpenRead(rest.Substring(0, bang)))
                 {
                     var entry = zip.GetEntry(entryName);
