@@ -39,6 +39,8 @@ namespace ILRuntime.Runtime.Generated
             app.RegisterCLRFieldBinding(field, CopyToStack_ins_0, AssignFromStack_ins_0);
 
 
+        }
+
         static StackObject* AddMsInfo_0(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
         {
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
@@ -55,8 +57,6 @@ namespace ILRuntime.Runtime.Generated
             instance_of_this_method.AddMsInfo(@ms);
 
             return __ret;
-        }
-
         }
 
 

@@ -74,20 +74,18 @@ namespace ILRuntime.Runtime.Generated
             // caller sees the four inputs replaced by one return value.
             StackObject* __ret = ILIntepreter.Minus(__esp, 4);
 
-            // The local names follow the stack slots rather than the parameter names: the value
-            // read here is the third argument, the List<string>.
             ptr_of_this_method = ILIntepreter.Minus(__esp, 1);
-            System.Collections.Generic.List<System.String> @searchPattern = (System.Collections.Generic.List<System.String>)typeof(System.Collections.Generic.List<System.String>).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            System.Collections.Generic.List<System.String> @now = (System.Collections.Generic.List<System.String>)typeof(System.Collections.Generic.List<System.String>).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
             // Each slot is freed as soon as it has been read, so the object references it held on
             // the managed stack are released before the call runs.
             __intp.Free(ptr_of_this_method);
 
             ptr_of_this_method = ILIntepreter.Minus(__esp, 2);
-            System.String @dir = (System.String)typeof(System.String).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            System.String @baseDir = (System.String)typeof(System.String).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
             __intp.Free(ptr_of_this_method);
 
             ptr_of_this_method = ILIntepreter.Minus(__esp, 3);
-            System.IO.DirectoryInfo @dirInfo = (System.IO.DirectoryInfo)typeof(System.IO.DirectoryInfo).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            System.IO.DirectoryInfo @diSourceDir = (System.IO.DirectoryInfo)typeof(System.IO.DirectoryInfo).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
             __intp.Free(ptr_of_this_method);
 
             ptr_of_this_method = ILIntepreter.Minus(__esp, 4);
@@ -98,7 +96,7 @@ namespace ILRuntime.Runtime.Generated
 
             // Arguments are passed in declared order, which is the reverse of the order they were
             // popped above.
-            var result_of_this_method = instance_of_this_method.GetAllFiles(@dirInfo, @dir, @searchPattern);
+            var result_of_this_method = instance_of_this_method.GetAllFiles(@diSourceDir, @baseDir, @now);
 
             return ILIntepreter.PushObject(__ret, __mStack, result_of_this_method);
         }
@@ -133,8 +131,8 @@ namespace ILRuntime.Runtime.Generated
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
             // CheckCLRTypes adapts the script-side object to the CLR type before the cast. A value
             // of any other type makes the cast throw.
-            var result_of_this_method = (System.String)typeof(System.String).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
-            ((global::UpdateAsset)o).savePath = result_of_this_method;
+            var @savePath = (System.String)typeof(System.String).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            ((global::UpdateAsset)o).savePath = @savePath;
             return ptr_of_this_method;
         }
         static object get_gameUpdate_1(ref object o)
@@ -158,8 +156,8 @@ namespace ILRuntime.Runtime.Generated
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
             // The assigned list is stored by reference, so later changes made from script are
             // visible to UpdateAsset as well.
-            var result_of_this_method = (System.Collections.Generic.List<System.String>)typeof(System.Collections.Generic.List<System.String>).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
-            ((global::UpdateAsset)o).gameUpdate = result_of_this_method;
+            var @gameUpdate = (System.Collections.Generic.List<System.String>)typeof(System.Collections.Generic.List<System.String>).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            ((global::UpdateAsset)o).gameUpdate = @gameUpdate;
             return ptr_of_this_method;
         }
         static object get_versionConfig_2(ref object o)
@@ -181,8 +179,8 @@ namespace ILRuntime.Runtime.Generated
         static StackObject* AssignFromStack_versionConfig_2(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
         {
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
-            var result_of_this_method = (global::VersionConfig)typeof(global::VersionConfig).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
-            ((global::UpdateAsset)o).versionConfig = result_of_this_method;
+            var @versionConfig = (global::VersionConfig)typeof(global::VersionConfig).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            ((global::UpdateAsset)o).versionConfig = @versionConfig;
             return ptr_of_this_method;
         }
         static object get_SVPath_3(ref object o)
@@ -204,8 +202,8 @@ namespace ILRuntime.Runtime.Generated
         static StackObject* AssignFromStack_SVPath_3(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
         {
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
-            var result_of_this_method = (System.String)typeof(System.String).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
-            ((global::UpdateAsset)o).SVPath = result_of_this_method;
+            var @SVPath = (System.String)typeof(System.String).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            ((global::UpdateAsset)o).SVPath = @SVPath;
             return ptr_of_this_method;
         }
 

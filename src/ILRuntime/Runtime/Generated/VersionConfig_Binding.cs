@@ -60,8 +60,8 @@ namespace ILRuntime.Runtime.Generated
         static StackObject* AssignFromStack_FileInfoDict_0(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
         {
             ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
-            var result_of_this_method = (System.Collections.Generic.Dictionary<System.String, global::FileVersionInfo>)typeof(System.Collections.Generic.Dictionary<System.String, global::FileVersionInfo>).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
-            ((global::VersionConfig)o).FileInfoDict = result_of_this_method;
+            var @FileInfoDict = (System.Collections.Generic.Dictionary<System.String, global::FileVersionInfo>)typeof(System.Collections.Generic.Dictionary<System.String, global::FileVersionInfo>).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            ((global::VersionConfig)o).FileInfoDict = @FileInfoDict;
             return ptr_of_this_method;
         }
 
