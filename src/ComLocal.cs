@@ -14,8 +14,8 @@ public class FileVersionInfo
 
 public class VersionConfig
 {
-    public string targetVersion = "2020.12.19";
-    public string minVersion = "2020.12.19";
+    public string targetVersion = GameManager.localVersion;
+    public string minVersion = GameManager.MinVersion;
     public Dictionary<string, FileVersionInfo> FileInfoDict = new Dictionary<string, FileVersionInfo>();
     
     public long TotalSize;

@@ -163,7 +163,7 @@ public class UpdateAsset : MonoBehaviour
     private bool NeedUpdate()
     {
 
-        if (CoreVersion("2020.12.19", versionConfig.minVersion))
+        if (CoreVersion(GameManager.localVersion, versionConfig.minVersion))
         {
             Debug.Log("需要更新");
             return true;
@@ -457,24 +457,24 @@ public class UpdateAsset : MonoBehaviour
 
     void Change()
     {
-        foreach (var group in needUpdate)
+        foreach (var item in needUpdate)
         {
-            if (group.Contains("game_"))
+            if (item.Contains("game_"))
             {
-                gameUpdate.Add(group);
+                gameUpdate.Add(item);
             }
 
             else
             {
-                if (group.Contains(".pdb"))
+                if (item.Contains(".pdb"))
                 {
                     // 打印日志或者Editor运行下需要更新  发布时不需要更新避免报错
                     if (GameManager.ins.isShowLog || Application.platform == RuntimePlatform.WindowsEditor)
                     {
                         Debug.Log("需要打印日志，更新.pdb");
 
-                        commonUpdate.Add(group);
-                        needDownLength += versionConfig.FileInfoDict[group].Size;
+                        commonUpdate.Add(item);
+                        needDownLength += versionConfig.FileInfoDict[item].Size;
                     }
                     else
                     {
@@ -483,8 +483,8 @@ public class UpdateAsset : MonoBehaviour
                 }
                 else
                 {
-                    commonUpdate.Add(group);
-                    needDownLength += versionConfig.FileInfoDict[group].Size;
+                    commonUpdate.Add(item);
+                    needDownLength += versionConfig.FileInfoDict[item].Size;
                 }
 
             }
