@@ -115,9 +115,9 @@ public class MyGrideUpdate : MonoBehaviour
                     break;
                 case Direction.Center:
                     if (MoreLine)
-                        x = -(onceLineCount - 1) / (float)2 * disX;
+                        x = -(onceLineCount - 1) / 2f * disX;
                     else
-                        x = -(objs.Count - 1) / (float)2 * disX;
+                        x = -(objs.Count - 1) / 2f * disX;
                     if (startWith)
                     {
                         if (objs.Count > 0)
@@ -178,9 +178,9 @@ public class MyGrideUpdate : MonoBehaviour
             {
                 case Direction.Center:
                     if (MoreLine)
-                        y = -(onceLineCount - 1) / (float)2 * disY;
+                        y = -(onceLineCount - 1) / 2f * disY;
                     else
-                        y = -(objs.Count - 1) / (float)2 * disY;
+                        y = -(objs.Count - 1) / 2f * disY;
                     break;
             }
             switch (startType)
@@ -283,10 +283,10 @@ public class MyGrideUpdate : MonoBehaviour
         if (!MoreLine)
         {
             var rect = GetComponent<RectTransform>();
-            int xx = 0;
+            int count = 0;
             if (!RemoveHide)
             {
-                xx = transform.childCount;
+                count = transform.childCount;
             }
             else
             {
@@ -294,11 +294,11 @@ public class MyGrideUpdate : MonoBehaviour
                 {
                     if (transform.GetChild(i).gameObject.activeSelf)
                     {
-                        xx++;
+                        count++;
                     }
                 }
             }
-            if (xx < 1)
+            if (count < 1)
                 return;
             var child = transform.GetChild(0).GetComponent<RectTransform>();
 
@@ -306,17 +306,17 @@ public class MyGrideUpdate : MonoBehaviour
             {
                 // For example, 4 items with disX = 50, a child 100 wide and spacing.x = 10 give a
                 // width of 3*50 + 100 + 20 = 270.
-                rect.sizeDelta = new Vector2((xx - 1) * disX + child.sizeDelta.x + spacing.x * 2, child.sizeDelta.y + spacing.y * 2);
+                rect.sizeDelta = new Vector2((count - 1) * disX + child.sizeDelta.x + spacing.x * 2, child.sizeDelta.y + spacing.y * 2);
                 if (itemSize)
                 {
                     float length = 0f;
                     objs.ForEach(p => length += p.GetComponent<RectTransform>().sizeDelta.x);
-                    rect.sizeDelta = rect.GetComponent<RectTransform>().sizeDelta = new Vector2(length, child.sizeDelta.y + spacing.y * 2);
+                    rect.sizeDelta = new Vector2(length, child.sizeDelta.y + spacing.y * 2);
                 }
             }
             else
             {
-                rect.sizeDelta = new Vector2(child.sizeDelta.x + spacing.x * 2, (xx - 1) * Abs(disY) + child.sizeDelta.y + spacing.y * 2);
+                rect.sizeDelta = new Vector2(child.sizeDelta.x + spacing.x * 2, (count - 1) * Abs(disY) + child.sizeDelta.y + spacing.y * 2);
                 if (itemSize)
                 {
                     float length = 0f;
@@ -333,10 +333,10 @@ public class MyGrideUpdate : MonoBehaviour
         else
         {
             var rect = GetComponent<RectTransform>();
-            int xx = 0;
+            int count = 0;
             if (!RemoveHide)
             {
-                xx = transform.childCount;
+                count = transform.childCount;
             }
             else
             {
@@ -344,33 +344,33 @@ public class MyGrideUpdate : MonoBehaviour
                 {
                     if (transform.GetChild(i).gameObject.activeSelf)
                     {
-                        xx++;
+                        count++;
                     }
                 }
             }
-            if (xx < 1)
+            if (count < 1)
                 return;
-            int yy = 0;
-            // Number of lines is the ceiling of xx / onceLineCount. For example, 5 items at 2 per
-            // line give 3 lines. onceLineCount must not be zero.
-            if (xx % onceLineCount == 0)
+            int lineCount = 0;
+            // Number of lines is the ceiling of count / onceLineCount. For example, 5 items at 2
+            // per line give 3 lines. onceLineCount must not be zero.
+            if (count % onceLineCount == 0)
             {
-                yy = xx / onceLineCount;
+                lineCount = count / onceLineCount;
             }
             else
             {
-                yy = xx / onceLineCount + 1;
+                lineCount = count / onceLineCount + 1;
             }
             var child = transform.GetChild(0).GetComponent<RectTransform>();
 
             if (type == LineType.horizontal)
             {
                 // The width always spans onceLineCount columns, even when fewer items exist.
-                rect.sizeDelta = new Vector2((onceLineCount - 1) * Abs(disX) + child.sizeDelta.x + spacing.x * 2, (yy - 1) * Abs(disY) + child.sizeDelta.y + spacing.y * 2);
+                rect.sizeDelta = new Vector2((onceLineCount - 1) * Abs(disX) + child.sizeDelta.x + spacing.x * 2, (lineCount - 1) * Abs(disY) + child.sizeDelta.y + spacing.y * 2);
             }
             else
             {
-                rect.sizeDelta = new Vector2((yy - 1) * Abs(disX) + child.sizeDelta.x + spacing.x * 2, (onceLineCount - 1) * Abs(disY) + child.sizeDelta.y + spacing.y * 2);
+                rect.sizeDelta = new Vector2((lineCount - 1) * Abs(disX) + child.sizeDelta.x + spacing.x * 2, (onceLineCount - 1) * Abs(disY) + child.sizeDelta.y + spacing.y * 2);
             }
 
         }
