@@ -70,7 +70,7 @@ public class AndroidUpdateUI : MonoBehaviour
         isDone = false;
         error = false;
         http = new Downloader();
-        http.DownLoad(downUrl, savePath, LoadLevel, LoadError);
+        http.DownLoad(downUrl, savePath, LoadDone, LoadError);
         lastRecordTime = Time.time;
     }
 
@@ -88,7 +88,7 @@ public class AndroidUpdateUI : MonoBehaviour
             http.Close();
     }
 
-    void LoadLevel()
+    void LoadDone()
     {
         isDone = true;
 
@@ -105,8 +105,7 @@ public class AndroidUpdateUI : MonoBehaviour
         if (!isDone)
         {
             slider.value = http.progress;
-            string str = (slider.value * 100).ToString("0.0") + "%";
-            protressText.text = str;
+            protressText.text = (slider.value * 100).ToString("0.0") + "%";
             if (error)
             {
                 LocalController.ShowPopUp("连接失败，重新连接", SureUpdate, null);
@@ -120,7 +119,7 @@ public class AndroidUpdateUI : MonoBehaviour
                 lastRecordprogress = http.progress;
 
                 long subLength = (long)(subProgress * downLoadLength);//平均速度
-                loadSpeed.text = (int)(subLength / 1024) + "k/s";
+                loadSpeed.text = subLength / 1024 + "k/s";
             }
         }
         else if (isDone)

@@ -35,7 +35,6 @@ public partial class DownLoad
         this.savePath = savePath;
         txt = null;
         error = null;
-        string tempPath = savePath;
         string parentPath = Directory.GetParent(savePath).FullName;
 
         if (!canContinue)
@@ -54,7 +53,7 @@ public partial class DownLoad
 
         thread = new Thread(() =>
         {
-            FileStream fs = new FileStream(tempPath, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fs = new FileStream(savePath, FileMode.OpenOrCreate, FileAccess.Write);
             nowLength = fs.Length;
             long total = GetLength(url + "?" + DateTime.Now);
             if (nowLength < total)

@@ -32,11 +32,11 @@ public class FileComponent
         string retVal = "";
         if (ifwwwLoad)
         {
-            retVal = "file://" + Application.persistentDataPath + "/" + path;;
+            retVal = "file://" + Application.persistentDataPath + "/" + path;
         }
         else
         {
-            retVal = Application.persistentDataPath + "/" + path;;
+            retVal = Application.persistentDataPath + "/" + path;
         }
 
         return retVal;

@@ -51,7 +51,7 @@ public class GameManager : MonoBehaviour
 
 
     //设置全屏
-    private void SetF(AndroidStatusBar.States state)
+    private void SetStatusBar(AndroidStatusBar.States state)
     {
         try
         {
@@ -79,7 +79,7 @@ public class GameManager : MonoBehaviour
     public static Vector2 screenSize = Vector2.one;
     void Start()
     {
-        SetF(AndroidStatusBar.States.TranslucentOverContent);
+        SetStatusBar(AndroidStatusBar.States.TranslucentOverContent);
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             try
@@ -140,8 +140,8 @@ public class GameManager : MonoBehaviour
         try
         {
             AndroidJavaObject Activity = null;
-            AndroidJavaClass class1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            Activity = class1.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            Activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             Activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
             {
                 AndroidJavaObject layoutParamsObject = null;    // creating a layout.paramObject and 

@@ -41,9 +41,9 @@ public static class LocalTool
         int heigt = 0;
         using (var unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            var View = unityClass.GetStatic<AndroidJavaObject>("currentActivity").Get<AndroidJavaObject>("mUnityPlayer");
-            var view = View.Call<AndroidJavaObject>("getView");
-            var activityObj = View.Get<AndroidJavaObject>("b");
+            var unityPlayer = unityClass.GetStatic<AndroidJavaObject>("currentActivity").Get<AndroidJavaObject>("mUnityPlayer");
+            var view = unityPlayer.Call<AndroidJavaObject>("getView");
+            var activityObj = unityPlayer.Get<AndroidJavaObject>("b");
             if (view == null || activityObj == null)
             {
                 heigt = 0;

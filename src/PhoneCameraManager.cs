@@ -13,7 +13,7 @@ public class PhoneCameraManager : MonoBehaviour
     public RawImage showImage;
     private static PhoneCameraManager ins;
     public string gamobjectName = "Canvas";
-    private Action c0;
+    private Action callBack;
     private BackTexture2D backT2;
 
     [System.Runtime.InteropServices.DllImport("__Internal")]
@@ -37,10 +37,10 @@ public class PhoneCameraManager : MonoBehaviour
     /// <summary>
     /// 打开相册
     /// </summary>
-    public void openalbum(Action c0, RawImage image)
+    public void openalbum(Action callBack, RawImage image)
     {
         this.showImage = image;
-        this.c0 = c0;
+        this.callBack = callBack;
         Debug.Log("点击获取手机相册");
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
@@ -139,10 +139,10 @@ public class PhoneCameraManager : MonoBehaviour
                 showImage = null;
             }
             Debug.Log("转换jpg后大小：" + texture2D.EncodeToJPG().Length);
-            if (c0 != null)
+            if (callBack != null)
             {
-                c0();
-                c0 = null;
+                callBack();
+                callBack = null;
             }
             if (backT2 != null)
             {

@@ -30,9 +30,8 @@ public class SaveTexTure : MonoBehaviour
         Sprite[] xml = Resources.LoadAll<Sprite>("xml");
         print("要保存的图片张数为：" + xml.Length);
 
-        foreach (var item in xml)
+        foreach (var sp in xml)
         {
-            Sprite sp = item;
             // Copies only the sprite's region out of its atlas. The source texture must be
             // readable for GetPixels.
             Texture2D tex = new Texture2D((int)sp.textureRect.width, (int)sp.textureRect.height);
